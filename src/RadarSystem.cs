@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The Player's radar; a finished mission switches it off.
+/// </summary>
+public class RadarSystem : MonoBehaviour
+{
+}
