@@ -250,12 +250,6 @@ public class MainMenuController : MonoBehaviour
             Havoc.SetActive(true);
             currentheli = Havoc;
         }
-        else if (currentheli.name == "Cobra" && PlayerPrefs.GetInt("Havocstat", 0) == 0)
-        {
-            currentheli.SetActive(false);
-            Appache.SetActive(true);
-            currentheli = Appache;
-        }
         else if (currentheli.name == "Cobra" && PlayerPrefs.GetInt("Mi17stat", 0) == 1)
         {
             currentheli.SetActive(false);
