@@ -4,7 +4,6 @@
 // There is no renderer: OpenURL, Quit and PlayClipAtPoint print what they do.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 
@@ -92,6 +91,7 @@ namespace UnityEngine
         {
             objects.ForEach(Object.Destroy);
             objects = new List<GameObject>();
+            started.Clear();
             scene = name;
             nextLevel = null;
             loading = null;
@@ -111,8 +111,11 @@ namespace UnityEngine
             foreach (var behaviour in Behaviours()) Call(behaviour, "Update");
             foreach (var behaviour in Behaviours()) Call(behaviour, "OnGUI");
             down = null;
-            if (loading != null && loading.progress >= 0.9f) nextLevel = loading.scene;
-            else if (loading != null) loading.progress = Math.Min(0.9f, loading.progress + 0.238f);
+            if (loading != null)
+            {
+                if (loading.progress >= 0.9f) nextLevel = loading.scene;
+                else loading.progress = Math.Min(0.9f, loading.progress + 0.238f);
+            }
             if (nextLevel != null) Load(nextLevel);
         }
 
