@@ -37,9 +37,10 @@ public class MainMenuController : MonoBehaviour
         else if (PlayerPrefs.GetInt("sound", 1) == 0)
         {
             soundButton.image.sprite = S_off;
-            // Assumes a "FighterAI" object exists in the menu scene; unlike "Mi24" it is not
-            // checked before use.
-            GameObject.Find("FighterAI").audio.Stop();
+            if (GameObject.Find("FighterAI"))
+            {
+                GameObject.Find("FighterAI").audio.Stop();
+            }
 
             if (GameObject.Find("Mi24"))
             {
@@ -503,8 +504,14 @@ public class MainMenuController : MonoBehaviour
                 Camera.main.audio.Play();
             
         }
-        print(GameObject.Find("FighterAI").audio.isPlaying);
-        print(GameObject.Find("Mi24").audio.isPlaying);
+        if (GameObject.Find("FighterAI"))
+        {
+            print(GameObject.Find("FighterAI").audio.isPlaying);
+        }
+        if (GameObject.Find("Mi24"))
+        {
+            print(GameObject.Find("Mi24").audio.isPlaying);
+        }
         // The click plays after the toggle, so it is heard only when turning sound on.
         if (PlayerPrefs.GetInt("sound", 1) == 1)
         {

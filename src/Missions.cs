@@ -80,7 +80,7 @@ public class Missions : MonoBehaviour
     public void LoadLevel(string name)
     {
         // check lets only the first button press start a load, so double taps cannot start two
-        // scene loads; it stays set even when a locked mission was pressed.
+        // scene loads; a press on a locked mission loads nothing and leaves it clear.
         if (!check)
         {
             if (PlayerPrefs.GetInt("sound", 1) == 1)
@@ -122,7 +122,7 @@ public class Missions : MonoBehaviour
 					asyncvar=Application.LoadLevelAsync(name);
 					Load();
 				}
-				check=true;
+				check=asyncvar!=null;
 			}
 	}
 

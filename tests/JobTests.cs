@@ -149,6 +149,10 @@ public class JobTests
         Assert.False(Shown("SettingDialauge"));
         Assert.True(Shown("MenuBar"));
         Assert.Equal(3, Clicks);
+
+        UnityEngine.Object.Destroy(GameObject.Find("FighterAI"));
+        Menu.sound();
+        Assert.Equal(0, PlayerPrefs.GetInt("sound", 1));
     }
 
     [Fact]
@@ -191,10 +195,10 @@ public class JobTests
     }
 
     [Fact]
-    public void ALockedMissionDoesNotLoadAndOnlyTheFirstPressCounts()
+    public void ALockedMissionDoesNotLoadAndOnlyTheFirstLoadCounts()
     {
-        Play("Missions", "Unlockedmissions=2", "LoadLevel scene4", "LoadLevel GamePlay1", "", "", "", "");
-        Assert.Equal("Missions", Application.loadedLevelName);
+        Play("Missions", "Unlockedmissions=2", "LoadLevel scene4", "LoadLevel GamePlay1", "LoadLevel GamePlay4", "", "", "", "");
+        Assert.Equal("GamePlay1", Application.loadedLevelName);
     }
 
     [Fact]
