@@ -8,7 +8,7 @@ using UnityEngine.UI;
 /// </summary>
 public class Missions : MonoBehaviour 
 {
-	AsyncOperation asyncvar;
+	AsyncOperation loadOperation;
 	public Text Loadingtext;
 	public Image LoadingBar;
 	public GameObject Lock1a,Lock2,Lock2a,Lock3,Lock4;
@@ -92,57 +92,56 @@ public class Missions : MonoBehaviour
             // playable.
             if (name == "GamePlay4" && PlayerPrefs.GetInt("Unlockedmissions", 0) >= 2)
             {
-                asyncvar = Application.LoadLevelAsync(name);
+                loadOperation = Application.LoadLevelAsync(name);
                 // Load is an iterator that is not started as a coroutine, so this call runs none
-                // of its body; progress is shown from asyncvar in OnGUI instead.
+                // of its body; progress is shown from loadOperation in OnGUI instead.
                 Load();
             }
             else if (name == "scene4" && PlayerPrefs.GetInt("Unlockedmissions", 0) >= 3)
             {
-                asyncvar = Application.LoadLevelAsync(name);
+                loadOperation = Application.LoadLevelAsync(name);
                 Load();
             }
             else if (name == "scene2" && PlayerPrefs.GetInt("Unlockedmissions", 0) >= 4)
             {
-                asyncvar = Application.LoadLevelAsync(name);
+                loadOperation = Application.LoadLevelAsync(name);
                 Load();
             }
             else if (name == "scene3" && PlayerPrefs.GetInt("Unlockedmissions", 0) >= 5)
             {
-                asyncvar = Application.LoadLevelAsync(name);
+                loadOperation = Application.LoadLevelAsync(name);
                 Load();
             }
             else if (name == "GamePlay3" && PlayerPrefs.GetInt("Unlockedmissions", 0) >= 6)
             {
-                asyncvar = Application.LoadLevelAsync(name);
+                loadOperation = Application.LoadLevelAsync(name);
                 Load();
             }
 				if(name=="GamePlay1")
 				{
-					asyncvar=Application.LoadLevelAsync(name);
+					loadOperation=Application.LoadLevelAsync(name);
 					Load();
 				}
-				check=asyncvar!=null;
+				check=loadOperation!=null;
 			}
 	}
 
 	IEnumerator Load()
 	{
 
-		yield	return asyncvar;
+		yield	return loadOperation;
 
 	}
 
 	void OnGUI()
 	{
-		if(asyncvar!=null)
+		if(loadOperation!=null)
 		{
 				// Progress is truncated to a whole percent, e.g. 0.476 becomes 47%, and the bar
 				// width is scaled to 0.47.
-				double i = (asyncvar.progress*100);
-				i=(int)i;
-				Loadingtext.text	=""+i+"%";
-				LoadingBar.rectTransform.localScale=new Vector3((float)i/100,LoadingBar.rectTransform.localScale.y,LoadingBar.rectTransform.localScale.y);
+				int percent = (int)(loadOperation.progress*100);
+				Loadingtext.text	=""+percent+"%";
+				LoadingBar.rectTransform.localScale=new Vector3(percent/100f,LoadingBar.rectTransform.localScale.y,LoadingBar.rectTransform.localScale.y);
 		}
 
 	}
