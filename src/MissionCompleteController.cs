@@ -10,7 +10,7 @@ public class MissionCompleteController : MonoBehaviour
 	public int TotalEnemies,CurrentEnemies=0;
 	public Text Targetcounter;
     public static bool PlayRateChk = false;
-    bool chk;
+    bool completed;
 	void Start () 
 	{
         PlayRateChk = true;
@@ -30,8 +30,8 @@ public class MissionCompleteController : MonoBehaviour
 			TotalEnemies=CurrentEnemies;
 				}
 		Targetcounter.text=CurrentEnemies+"/"+TotalEnemies;
-		// chk makes completion and unlocking run only once, though Update keeps running.
-		if(CurrentEnemies==0&&!chk)
+		// completed makes completion and unlocking run only once, though Update keeps running.
+		if(CurrentEnemies==0&&!completed)
 		{
 			gameObject.GetComponent<Pause>().Missioncomplete();
 			GameObject.FindGameObjectWithTag("Player").GetComponent<RadarSystem>().enabled=false;
@@ -57,7 +57,7 @@ public class MissionCompleteController : MonoBehaviour
 			{
 				PlayerPrefs.SetInt("Unlockedmissions", 6);
 			}
-			chk=true;
+			completed=true;
 			}
 		
 		
