@@ -15,7 +15,7 @@ public class MainMenuController : MonoBehaviour
     public GameObject Videodialog;
 	public GameObject Menu;
     public GameObject SettingDialauge;
-    private bool Quit;
+    private bool quitDialogShown;
     public Button soundButton,calliberationButton;
     
     public Sprite S_on, S_off;
@@ -52,7 +52,7 @@ public class MainMenuController : MonoBehaviour
     void Start()
     {
         AdsManager.Instance.showBanner();
-        Quit = false;
+        quitDialogShown = false;
         // The visible helicopter is found by the "Player" tag, so exactly one showcase model
         // should be active and tagged at scene start.
         currentheli = GameObject.FindGameObjectWithTag("Player");
@@ -75,8 +75,8 @@ public class MainMenuController : MonoBehaviour
             {
                 // Each Escape press flips between showing and hiding the quit dialog; Dissmissquit
                 // resets this flag so the next press opens it again.
-                Quit = !Quit;
-                if (Quit == true)
+                quitDialogShown = !quitDialogShown;
+                if (quitDialogShown)
                 {
                     // The Heyzap video is preferred; the Unity ad is only a fallback when no
                     // Heyzap video is ready, and the quit dialog opens either way.
@@ -423,7 +423,7 @@ public class MainMenuController : MonoBehaviour
         }
         // Clearing the Escape toggle keeps the next Escape press opening the dialog rather than
         // closing an already hidden one.
-        Quit = false;
+        quitDialogShown = false;
         quitdialog.SetActive(false);
         MenuBar.SetActive(true);
     }
